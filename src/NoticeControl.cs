@@ -1,0 +1,38 @@
+using System.Collections;
+using System.Xml;
+using UnityEngine;
+
+public class NoticeControl : MonoBehaviour
+{
+    private static string versionFilePath = "http://192.168.1.31:8088/version.xml";
+
+    void Start()
+    {
+        StartCoroutine(_LoadVersionFile());
+    }
+
+
+    IEnumerator _LoadVersionFile()
+    {
+        WWW www = new WWW(versionFilePath + "?" + Time.deltaTime);
+
+        yield return www;
+
+        try
+        {
+            if (www.isDone && string.IsNullOrEmpty(www.error))
+            {
+                XmlDocument doc = new XmlDocument();
+                doc.LoadXml(www.text);
+            }
+        }
+        catch (UnityException e)
+        {
+            JZLog.Log(e);
+        }
+        finally
+        {
+            www.Dispose();
+        }
+    }
+}

@@ -4,7 +4,7 @@ using UnityEngine;
 
 public class NoticeControl : MonoBehaviour
 {
-    private static string versionFilePath = "http://192.168.1.31:8088/version.xml";
+    private static string versionFilePath = ManagerTemplate<ConfigManager>.instance.GetValue("Notice", "VersionFileURL");
 
     void Start()
     {

@@ -53,9 +53,9 @@ public class ServerListSelectView : UIViewBase
             InitTestServerList();
         }
         
-        // Integer division gives the last page index, so there are count / 10 + 1 buttons; a count
-        // of 25 gives pages 0 to 2.
-        int allpages = ServerInfoManager.instance.serverListResp.server_count / 10;
+        // Integer division of count - 1 gives the last page index; a count of 20 gives pages 0 to 1
+        // and 25 gives pages 0 to 2.
+        int allpages = (ServerInfoManager.instance.serverListResp.server_count - 1) / 10;
         int page_serv_num = 10;
         for (int i = allpages; i >= 0; i--)
         {

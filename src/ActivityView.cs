@@ -1,0 +1,7 @@
+using ZALMERIOEngine.GameFramework.BaseClass;
+
+public class ActivityView : Panel
+{
+    public SevenDaysPage sevenDaysPage;
+    public TimeSalesPage timeSalesPage;
+}

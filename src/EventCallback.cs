@@ -1,0 +1,4 @@
+namespace ZALMERIOEngine.EventListener
+{
+    public delegate void EventCallback(params object[] args);
+}

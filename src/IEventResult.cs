@@ -1,0 +1,6 @@
+public interface IEventResult
+{
+    string GetName();
+    System.Type GetType();
+    bool Run();
+}

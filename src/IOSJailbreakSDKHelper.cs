@@ -1,0 +1,10 @@
+public class IOSJailbreakSDKHelper : ManagerTemplate<IOSJailbreakSDKHelper>
+{
+    /// <summary>
+    /// Opens the pp user centre.
+    /// </summary>
+    public void Setting()
+    {
+        PlatformSdk.OpenUserCenter();
+    }
+}

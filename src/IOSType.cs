@@ -1,0 +1,5 @@
+public enum IOSType
+{
+    none,
+    pp
+}

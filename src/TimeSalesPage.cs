@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class TimeSalesPage : MonoBehaviour
+{
+    public void UpdateTimeSalesPage()
+    {
+    }
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+namespace ZALMERIOEngine.GameFramework.BaseClass
+{
+    public class UIViewBase : MonoBehaviour
+    {
+    }
+}

@@ -181,10 +181,12 @@ public static class LoginScene
     }
 
     /// <summary>
-    /// A click reaches the object unless it is a disabled button.
+    /// A click, a frame after the last one (a player can't tap what has just appeared), reaches the
+    /// object unless it is a disabled button.
     /// </summary>
     public static void Click(string path)
     {
+        Frames(1);
         UIButton button = Find(path).GetComponent<UIButton>();
         if (button == null || button.isEnabled) Find(path).SendMessage("OnClick");
     }

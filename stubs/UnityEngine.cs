@@ -210,13 +210,14 @@ namespace UnityEngine
 
         internal void Frame()
         {
+            IEnumerator[] running = routines.ToArray();
             if (!started)
             {
                 started = true;
                 Call("Start");
             }
             Call("Update");
-            foreach (IEnumerator r in routines.ToArray())
+            foreach (IEnumerator r in running)
             {
                 if (!Step(r)) routines.Remove(r);
             }

@@ -131,14 +131,13 @@ public static class LoginScene
     }
 
     /// <summary>
-    /// The active objects under the uiLayer by path, siblings top first; a name that siblings share
-    /// gets its index, as in "serverList/ServerUnit[2]".
+    /// The active objects under the uiLayer by path, siblings top first; a name that shown siblings
+    /// share gets its index, as in "serverList/ServerUnit[2]".
     /// </summary>
     static void Walk(GameObject go, string path, List<KeyValuePair<string, GameObject>> nodes)
     {
-        if (!go.activeSelf) return;
         nodes.Add(new KeyValuePair<string, GameObject>(path, go));
-        List<GameObject> children = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject).OrderBy(c => -c.transform.localPosition.y).ToList();
+        List<GameObject> children = Enumerable.Range(0, go.transform.childCount).Select(i => go.transform.GetChild(i).gameObject).Where(c => c.activeSelf).OrderBy(c => -c.transform.localPosition.y).ToList();
         foreach (GameObject child in children)
         {
             List<GameObject> same = children.FindAll(c => c.name == child.name);

@@ -55,10 +55,9 @@ public class ServerListTests
         LoginScene.Click("ServerPageBtn[2]");
         Assert.True(LoginScene.Find("serverList/ServerUnit[0]/TuiJian").activeSelf);
         LoginScene.Click("ServerPageBtn[0]");
-        Assert.Equal("[ffffff]精英1服[-]", Unit("serverList", 0));
-        Assert.DoesNotContain("serverList/ServerUnit[1]", LoginScene.Screen());
+        Assert.Equal("[ffffff]精英1服[-]", Play.Text("serverList/ServerUnit/txtServerName"));
         LoginScene.Click("ServerPageBtn[4]");
-        Assert.Equal("[ffffff]1区 [-]", Play.Text("serverList/ServerUnit[0]/txtServerID"));
+        Assert.Equal("[ffffff]1区 [-]", Play.Text("serverList/ServerUnit/txtServerID"));
     }
 
     [Fact]

@@ -44,7 +44,7 @@ public static class LoginScene
     static T Prefab<T>(string path) where T : Component
     {
         T component = Make<T>(path.Split('/').Last(), prefabs);
-        if (path.Contains("/")) Resources.Add(path, component.gameObject);
+        Resources.Add(path, component.gameObject);
         return component;
     }
 

@@ -22,6 +22,7 @@ public class Engine : ZALMERIOBaseEngine
         Facade.Instance.RegisterMediator(new LoadingMediator(FindObjectOfType<LoadingView>()));
         Facade.Instance.RegisterMediator(new AccountLoginMediator(FindObjectOfType<AccountLoginView>()));
 
+        // Creating these managers registers their listeners for server messages.
         object[] managers = { UIManager.instance, ServerInfoManager.instance, ActivityManager.instance, NewActivityManager.instance, MountManager.instance };
 
         StateMachine.Instance.Init<SdkState>();

@@ -14,7 +14,7 @@ public class ServerListTests
     {
         if (Fresh.Run(this)) return;
         Play.ToEnterGame();
-        LoginScene.Click("btnSelectServer");
+        LoginScene.Click("NewServerItem[0]/LabServerName/click");
         Assert.DoesNotContain("enterGameView", LoginScene.Screen());
         Assert.Equal("[ffffff]12服[-]", Unit("lastServerList", 0));
         Assert.Equal("[ffffff]1区 [-]", Play.Text("lastServerList/ServerUnit[1]/txtServerID"));

@@ -186,8 +186,9 @@ public static class LoginScene
     public static void Click(string path)
     {
         Frames(1);
-        UIButton button = Find(path).GetComponent<UIButton>();
-        if (button == null || button.isEnabled) Find(path).SendMessage("OnClick");
+        GameObject go = Find(path);
+        UIButton button = go.GetComponent<UIButton>();
+        if (button == null || button.isEnabled) go.SendMessage("OnClick");
     }
 
     public static void Type(string path, string text)

@@ -37,7 +37,7 @@ public class EnterGameView : MonoBehaviour
         Pool.GetComponent<UIEventListener>(btnSelectServer).onClick = (e) => OnClickbtnSelectServer(null);
         Pool.GetComponent<UIEventListener>(btnConnectServer).onClick = (e) =>
         {
-            if (mServerInfo.status == 2 || mServerInfo.status == 1 || mServerInfo.status == 3 || mServerInfo.status == 6)//2维护 1正常 3繁忙 6火爆
+            if (mServerInfo != null && (mServerInfo.status == 2 || mServerInfo.status == 1 || mServerInfo.status == 3 || mServerInfo.status == 6))//2维护 1正常 3繁忙 6火爆
             {
                 if (!IsServerBusy() && !IsClickedButton)
                 {
@@ -60,7 +60,7 @@ public class EnterGameView : MonoBehaviour
 
     private bool IsServerBusy()
     {
-        if (mServerInfo.status == 7)
+        if (mServerInfo != null && mServerInfo.status == 7)
         {
             GameObject obj = Pool.Get("UI/Prefab/ClosePanel/AlertPanel", Scene.Instance.uiLayer);
             obj.GetComponent<AlertPanel>().SetStyle("服务器爆满，请选择其他服务器！", "提示", AlertPanel.ViewStyle.OK);

@@ -26,7 +26,7 @@ public class NoticeControl : MonoBehaviour
                 doc.LoadXml(www.text);
             }
         }
-        catch (UnityException e)
+        catch (System.Exception e)
         {
             JZLog.Log(e);
         }

@@ -125,6 +125,7 @@ public class ServerListSelectView : UIViewBase
         currServerPage.selected = false;
         currServerPage = btn;
         currServerPage.selected = true;
+        havePageData = true;
         serverList.Init();
         if (testServerLit == null)
         {

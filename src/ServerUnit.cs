@@ -38,9 +38,7 @@ public class ServerUnit : MonoBehaviour
         {
             mServerInfo = info;
             string color = "[ffffff]";
-			// The status is read here before the null check below, so a null info fails at this
-			// line.
-			switch(mServerInfo.status)
+			switch(mServerInfo == null ? 0 : mServerInfo.status)
 			{
 				case 2:
 					color = "[fcf582]"; 
@@ -59,7 +57,7 @@ public class ServerUnit : MonoBehaviour
                     txtServerID.text = color + ZALMERIOEngine.Managers.OTManager.instance.GetOT("COMMON_DISTRIBUTION", mServerInfo.district) + "[-]";
                     txtServerID.gameObject.SetActive(true);
                 }
-                else {
+                else if (txtServerID != null) {
                     txtServerID.gameObject.SetActive(false);
                 }
 

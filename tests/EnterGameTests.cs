@@ -47,6 +47,23 @@ public class EnterGameTests
     }
 
     [Fact]
+    public void WithNoServerConnectAndQuickLoginDoNothing()
+    {
+        if (Fresh.Run(this)) return;
+        Play.Login();
+        ServerInfoManager.instance.serverListResp.server_list = new ServerInfo[0];
+        LoginScene.Click("btnClosePlatformNotice");
+        LoginScene.Frames(30);
+        TextWriter console = System.Console.Error;
+        StringWriter errors = new StringWriter();
+        System.Console.SetError(errors);
+        LoginScene.Click("btnConnectServer");
+        LoginScene.Click("btnQuickLogin");
+        System.Console.SetError(console);
+        Assert.Equal("", errors.ToString());
+    }
+
+    [Fact]
     public void WhitelistServersGoOnOnlyWhenTheCheckSaysTrue()
     {
         if (Fresh.Run(this)) return;

@@ -18,6 +18,10 @@ public class ServerListTests
         Assert.DoesNotContain("enterGameView", LoginScene.Screen());
         Assert.Equal("[ffffff]12服[-]", Unit("lastServerList", 0));
         Assert.Equal("[ffffff]1区 [-]", Play.Text("lastServerList/ServerUnit[1]/txtServerID"));
+        ServerUnit unit = LoginScene.Find("lastServerList/ServerUnit[0]").GetComponent<ServerUnit>();
+        unit.txtServerID = null;
+        unit.SetContent(ServerInfoManager.instance.getServerInfoById(30021));
+        Assert.Equal("[ffffff]21服[-]", Unit("lastServerList", 0));
         string[] pages = { "[8e6843]【精英】区[-]", "[febd7e]【21-30】区[-]", "[8e6843]【11-20】区[-]", "[8e6843]【1-10】区[-]", "[8e6843]【内测】区[-]" };
         for (int i = 0; i < pages.Length; i++) Assert.Equal(pages[i], Play.Text("ServerPageBtn[" + i + "]/uLabel"));
         Assert.Equal("DL_BJ_51", LoginScene.Find("ServerPageBtn[1]/uBtn").GetComponent<UIButton>().normalSprite);

@@ -11,7 +11,7 @@ public class ServerInfoManager : ManagerTemplate<ServerInfoManager>
 {
     public ServerListResp serverListResp;
     public ServerInfo[] bestServerList;
-    public ServerInfo[] testServerLit;
+    public ServerInfo[] testServerList;
     public string platformnotice;
     Dictionary<int, ServerInfo> servers = new Dictionary<int, ServerInfo>();
 
@@ -25,12 +25,12 @@ public class ServerInfoManager : ManagerTemplate<ServerInfoManager>
     {
         serverListResp = (ServerListResp)args[0];
         bestServerList = serverListResp.best_server_list;
-        testServerLit = serverListResp.test_server_list;
+        testServerList = serverListResp.test_server_list;
         platformnotice = serverListResp.platformnotice;
         servers.Clear();
         AddServers(serverListResp.server_list);
         AddServers(bestServerList);
-        AddServers(testServerLit);
+        AddServers(testServerList);
         SettingManager.instance.accountData.serverHistoryList = new List<RoleSnapshot>(serverListResp.role_list);
     }
 
@@ -73,7 +73,7 @@ public class ServerInfoManager : ManagerTemplate<ServerInfoManager>
 
     public bool IsInTestServerList(int id)
     {
-        return testServerLit != null && Array.Exists(testServerLit, e => e.server_id == id);
+        return testServerList != null && Array.Exists(testServerList, e => e.server_id == id);
     }
 
     /// <summary>

@@ -80,8 +80,8 @@ public class ServerListSelectView : UIViewBase
     }
 
     private void InitTestServerList(){
-        ServerInfo[] testServerLit = ServerInfoManager.instance.testServerLit;
-        if (testServerLit != null && testServerLit.Length > 0)
+        ServerInfo[] testServerList = ServerInfoManager.instance.testServerList;
+        if (testServerList != null && testServerList.Length > 0)
         {
             ServerPageBtn item = pageBtnList.Add<ServerPageBtn>();
             Pool.GetComponent<UIEventListener>(item).onClick = onTestServerPageBtnClick;
@@ -106,34 +106,32 @@ public class ServerListSelectView : UIViewBase
 
     private void onBestServerPageBtnClick(GameObject go)
     {
-        ServerInfo[] bestServerLit = ServerInfoManager.instance.bestServerList;
-        serverPageBtnClick(bestServerLit,go);
+        serverPageBtnClick(ServerInfoManager.instance.bestServerList,go);
     }
 
     private void onTestServerPageBtnClick(GameObject go)
     {
-        ServerInfo[] testServerLit = ServerInfoManager.instance.testServerLit;
-        serverPageBtnClick(testServerLit,go);
+        serverPageBtnClick(ServerInfoManager.instance.testServerList,go);
     }
 
     /// <summary>
     /// Shared handler for the recommended and test buttons; it lists every non-null entry of the
     /// given array as it stands.
     /// </summary>
-    private void serverPageBtnClick(ServerInfo[] testServerLit , GameObject go){
+    private void serverPageBtnClick(ServerInfo[] serverInfoList , GameObject go){
         ServerPageBtn btn = go.GetComponent<ServerPageBtn>();
         currServerPage.selected = false;
         currServerPage = btn;
         currServerPage.selected = true;
         havePageData = true;
         serverList.Init();
-        if (testServerLit == null)
+        if (serverInfoList == null)
         {
             return;
         }
-        for (int i = 0; i < testServerLit.Length; i++)
+        for (int i = 0; i < serverInfoList.Length; i++)
         {
-            ServerInfo serverinfo = testServerLit[i];
+            ServerInfo serverinfo = serverInfoList[i];
             if (serverinfo != null)
             {
                 ServerUnit su = serverList.Add<ServerUnit>();

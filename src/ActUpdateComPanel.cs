@@ -154,7 +154,7 @@ public class ActUpdateComPanel:Panel {
     /// </summary>
     bool isCombineAct() {
         bool flag = false;
-        if(ManagerTemplate<NewActivityManager>.instance.nMergeExpResp != null && ManagerTemplate<NewActivityManager>.instance.nMergeExpResp.state == (byte)1){
+        if(ManagerTemplate<NewActivityManager>.instance.nMergeExpResp != null && ManagerTemplate<NewActivityManager>.instance.nMergeExpResp.state == 1){
             return true;
         }
         if (ManagerTemplate<NewActivityManager>.instance.GetAllTimeActivityResp(1001) != null)
@@ -174,7 +174,7 @@ public class ActUpdateComPanel:Panel {
         {
             foreach (NetProtocol.MountActivityInfo tm in wingresp.activity_infos)
             {
-                if (tm.a_state == (byte)2 || tm.a_state == (byte)3)
+                if (tm.a_state == 2 || tm.a_state == 3)
                 {
                     flag1 = true;
                     break;
@@ -188,7 +188,7 @@ public class ActUpdateComPanel:Panel {
         {
             foreach (NetProtocol.MountActivityInfo tm in mountresp.activity_infos)
             {
-                if (tm.a_state == (byte)2 || tm.a_state == (byte)3)
+                if (tm.a_state == 2 || tm.a_state == 3)
                 {
                     flag2 = true;
                     break;
@@ -202,7 +202,7 @@ public class ActUpdateComPanel:Panel {
         {
             foreach (NetProtocol.MountActivityInfo tm in stoneresp.activity_infos)
             {
-                if (tm.a_state == (byte)2 || tm.a_state == (byte)3)
+                if (tm.a_state == 2 || tm.a_state == 3)
                 {
                     flag3 = true;
                     break;
@@ -216,7 +216,7 @@ public class ActUpdateComPanel:Panel {
         {
             foreach (NetProtocol.MountActivityInfo tm in mKillBossInfoResp.activity_infos)
             {
-                if (tm.a_state == (byte)2 || tm.a_state == (byte)3)
+                if (tm.a_state == 2 || tm.a_state == 3)
                 {
                     flag4 = true;
                     break;
@@ -228,7 +228,7 @@ public class ActUpdateComPanel:Panel {
         bool flag5 = false;
         if (mKillSpecialBossInfoResp != null)
         {
-            if(mKillSpecialBossInfoResp.status == (byte) 2 || mKillSpecialBossInfoResp.status == (byte) 3){
+            if(mKillSpecialBossInfoResp.status == 2 || mKillSpecialBossInfoResp.status == 3){
                 flag5 = true;
             }
         }

@@ -25,8 +25,7 @@ public class ActUpdatePostItem : MonoBehaviour {
 		{
 			nContentText.text += cfg.detilContent[i]+"\n";
 		}
-		Vector3 pos = new Vector3();
-		pos = nSpobj.transform.localPosition;
+		Vector3 pos = nSpobj.transform.localPosition;
 		// Places the marker 15 units past the drawn text, from the label's position and its drawn
 		// height.
 		pos.y = nContentText.gameObject.transform.localPosition.y + nContentText.drawingDimensions.y + 15;

@@ -40,8 +40,6 @@ public class ActUpdatePostView : MonoBehaviour {
 				ActUpdatePostItem itemobj = null;
 				if(i >= nItemList.Count)
 				{
-					Vector3 pos = nItem.transform.localPosition;
-					pos.y -= i;
 					obj = Object.Instantiate(nItem) as GameObject;
 					itemobj = obj.GetComponent<ActUpdatePostItem>();
 					obj.transform.parent = nItem.transform.parent;

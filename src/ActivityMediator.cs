@@ -100,9 +100,9 @@ public class ActivityMediator : Mediator
             _UI.sevenDaysPage.gameObject.SetActive(true);
             _UI.timeSalesPage.gameObject.SetActive(false);
             ActiveOpenServerInfo actOpenServerInfo = ManagerTemplate<ActivityManager>.instance.GetCurActivityServerInfo();
-            Config.Activitycfg cfg = ManagerTemplate<ActivityManager>.instance.GetActivityDataByDay((int)actOpenServerInfo.type);
+            Config.Activitycfg cfg = ManagerTemplate<ActivityManager>.instance.GetActivityDataByDay(actOpenServerInfo.type);
             _UI.sevenDaysPage.UpdateSevenDaysPage(cfg, actOpenServerInfo);
-            UIToggle toggle = _UI.sevenDaysPage.btnActivityTitleList[(int)actOpenServerInfo.type - 1].gameObject.GetComponent<UIToggle>();
+            UIToggle toggle = _UI.sevenDaysPage.btnActivityTitleList[actOpenServerInfo.type - 1].gameObject.GetComponent<UIToggle>();
             toggle.value = true;
             _UI.sevenDaysPage.UpdateActivityStatus(ManagerTemplate<ActivityManager>.instance.ActivityServerInfoList);
         }

@@ -13,7 +13,7 @@ public class NewServerShow : MonoBehaviour
         LabNotice.text = ServerInfoManager.instance.platformnotice;
         initNewServerList();
 
-        ((LabNotice.transform.parent).gameObject.GetComponent<UIPanel>()).depth = 110;
+        LabNotice.transform.parent.gameObject.GetComponent<UIPanel>().depth = 110;
     }
 
     void initNewServerList()

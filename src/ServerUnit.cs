@@ -82,7 +82,7 @@ public class ServerUnit : MonoBehaviour
 
                 if (TuiJian != null)
                 {
-                    if (mServerInfo.special_status == (byte)1){
+                    if (mServerInfo.special_status == 1){
                         TuiJian.SetActive(true);
                     }else{
                         TuiJian.SetActive(false);

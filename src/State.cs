@@ -18,8 +18,7 @@ public abstract class State
 
     public IEventResult HandleEvent(string eventName, params object[] eventParams)
     {
-        IEventResult result = OnEvent(eventName, eventParams);
-        return result;
+        return OnEvent(eventName, eventParams);
     }
 
     public void Dispose()
